@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class roundboxInst : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	void Update () {
+		
+	}
+}

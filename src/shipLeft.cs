@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class shipLeft : MonoBehaviour, IPointerUpHandler,IPointerDownHandler {
+
+    public GameObject ship;
+    [SerializeField]
+    float speed=0.4f;
+    float time;
+
+    void FixedUpdate()
+    {
+		if (PlayerPrefs.GetInt ("k") == 4) {
+			speed = PlayerPrefs.GetFloat ("controlSpeed");
+			time += Time.fixedDeltaTime;
+			ship.transform.Translate (Vector3.left * time * speed);
+		}
+    }
+	public void OnPointerDown(PointerEventData pep)
+	{
+		PlayerPrefs.SetInt ("k", 4);
+	}
+	public void OnPointerUp(PointerEventData pep)
+	{
+		PlayerPrefs.SetInt ("k", 0);
+		time = 0;
+	}
+
+}

@@ -1,0 +1,32 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+using UnityEngine;
+
+public class toMain : MonoBehaviour {
+
+	public GameObject loadingScreen;
+	public Slider slider;
+	AsyncOperation async;
+	public void startGame()
+	{
+		StartCoroutine (Loading());
+	}
+	IEnumerator Loading()
+	{
+		loadingScreen.SetActive (true);
+		async = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync ("Menu");
+		async.allowSceneActivation = false;
+		while (!async.isDone) {
+			slider.value = async.progress;
+			if (async.progress == 0.9f)
+			{
+				slider.value = 1f;
+				
+				async.allowSceneActivation = true;
+			}
+			yield return null;
+		}
+	}
+
+}

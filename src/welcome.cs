@@ -1,0 +1,14 @@
+/*
+ * Waits five seconds after the scene starts, then loads the Menu scene.
+ */
+using UnityEngine;
+using System.Collections;
+using UnityEngine.SceneManagement;
+public class welcome : MonoBehaviour {
+	IEnumerator Start () {
+		WaitForSeconds delay = new WaitForSeconds (5);
+		yield return delay;
+		SceneManager.LoadScene ("Menu");
+	}
+
+}
