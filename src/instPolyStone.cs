@@ -67,7 +67,7 @@ public class instPolyStone : MonoBehaviour {
 				}
 			}
 		
-
+			level = GameObject.Find ("_GameManager").GetComponent<GameScript> ().level;
 		time = 0;
 		}
 	}

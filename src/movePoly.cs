@@ -27,8 +27,7 @@ public class movePoly : MonoBehaviour {
 	}		
 
 	void FixedUpdate () {
-		cache = script.level;
-		speed = stoneSpeed (cache);
+		speed = stoneSpeed (script.level);
 		this.transform.Translate (Time.fixedDeltaTime * Vector3.forward * speed);
 	}
 	//this first stone related code is shared amongst the kinds of stones and does as explained in the stone script

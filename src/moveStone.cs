@@ -34,8 +34,7 @@ void Start () {
     //rotating cubes
     void FixedUpdate()
     {
-		cache = script.level;
-		stoneSpeed (cache);
+		stoneSpeed (script.level);
 
         this.transform.Translate(Time.fixedDeltaTime*Vector3.forward* speed);//controls move speed
         if (a != k)

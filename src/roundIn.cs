@@ -155,7 +155,7 @@ public class roundIn : MonoBehaviour {
 			objects.transform.GetChild (1).GetComponent<Collider> ().enabled = false;
 			objects.transform.GetComponent<Collider> ().enabled = false;
 			objects.transform.GetChild (0).gameObject.SetActive (false);
-			Invoke ("kill", 5);
+			objects.GetComponent<roundIn> ().Invoke ("kill", 5);
 
 
 		}
@@ -166,7 +166,7 @@ public class roundIn : MonoBehaviour {
 			objects.GetComponent<Renderer> ().enabled = false;
 			objects.GetComponent<Collider> ().enabled = false;
 
-			Invoke ("kill", 5);
+			objects.GetComponent<roundIn> ().Invoke ("kill", 5);
 		
 		}
 
