@@ -16,7 +16,13 @@ public class GameTests {
 		Transform t = Get (holder).transform;
 		return Enumerable.Range (0, t.childCount).Count (i => t.GetChild (i).gameObject.activeSelf);
 	}
-	static GameScript Game { get { return Get ("_GameManager").GetComponent<GameScript> (); } }
+	// Waits, then counts the active copies in the holder.
+	static void Counts (string holder, params (string wait, int count)[] steps) {
+		foreach (var (wait, count) in steps) {
+			Do ("wait " + wait);
+			Assert.Equal (count, ActiveIn (holder));
+		}
+	}
 	static void Begin (string scene = "Main") { Program.Open (scene); Do ("wait 0.02"); }
 	static string Crash (string with = "wall") { return Do ("touch ship " + with, "send crash CrossFades", "send crash fadeOut"); }
 	// The next Random.Range (0, 5) gives this value.
@@ -92,46 +98,26 @@ public class GameTests {
 	[Fact]
 	public void Hex_stones_come_at_one_of_four_spots_at_the_level_interval () {
 		Begin ();
-		Do ("wait 2.9");
-		Assert.Equal (0, ActiveIn ("stoneHolder"));
-		Do ("wait 0.12");
-		Assert.Equal (1, ActiveIn ("stoneHolder"));
+		Counts ("stoneHolder", ("2.9", 0), ("0.12", 1));
 		Assert.Equal (-272.8f, Pos ("hexStone(Clone)").z, 3);
-		Do ("wait 1.46");
-		Assert.Equal (1, ActiveIn ("stoneHolder"));
-		Do ("wait 0.06");
-		Assert.Equal (2, ActiveIn ("stoneHolder"));
+		Counts ("stoneHolder", ("1.46", 1), ("0.06", 2));
 	}
 
 	[Fact]
 	public void Poly_stones_come_at_the_interval_the_level_gives () {
 		Begin ();
-		Do ("wait 3.56");
-		Assert.Equal (1, ActiveIn ("polyHolder"));
-		Do ("wait 1.94");
-		Assert.Equal (1, ActiveIn ("polyHolder"));
-		Do ("wait 0.06");
-		Assert.Equal (2, ActiveIn ("polyHolder"));
+		Counts ("polyHolder", ("3.44", 0), ("0.12", 1), ("1.94", 1), ("0.06", 2));
 		PlayerPrefs.SetFloat ("score", 30);
-		Do ("wait 5.36");
-		Assert.Equal (3, ActiveIn ("polyHolder"));
-		Do ("wait 0.1");
-		Assert.Equal (4, ActiveIn ("polyHolder"));
+		Counts ("polyHolder", ("5.36", 3), ("0.1", 4));
 	}
 
 	[Fact]
 	public void Boxes_come_every_15_seconds_or_25_at_difficulty_1 () {
 		Begin ();
-		Do ("wait 14.9");
-		Assert.Equal (0, ActiveIn ("boxHolder"));
-		Do ("wait 0.2");
-		Assert.Equal (1, ActiveIn ("boxHolder"));
+		Counts ("boxHolder", ("14.9", 0), ("0.2", 1));
 		Program.Open ("Main");
 		PlayerPrefs.SetInt ("difficulty", 1);
-		Do ("wait 24.9");
-		Assert.Equal (0, ActiveIn ("boxHolder"));
-		Do ("wait 0.2");
-		Assert.Equal (1, ActiveIn ("boxHolder"));
+		Counts ("boxHolder", ("24.9", 0), ("0.2", 1));
 	}
 
 	[Fact]
@@ -255,7 +241,7 @@ public class GameTests {
 		foreach (var (score, level) in new[] { (29f, 1), (30f, 2), (65f, 3) }) {
 			PlayerPrefs.SetFloat ("score", score);
 			Do ("wait 0.02");
-			Assert.Equal (level, Game.level);
+			Assert.Equal (level, Get ("_GameManager").GetComponent<GameScript> ().level);
 			Assert.Equal (5 + level, PlayerPrefs.GetInt ("speed"));
 		}
 	}

@@ -127,7 +127,7 @@ namespace UnityEngine {
 	// The loop a host runs: the stand-in's own, not Unity's API.
 	public static class Host {
 		public static GameObject root;
-		public static double time;
+		internal static double time;
 		public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		internal static List<(double at, IEnumerator routine)> routines = new List<(double, IEnumerator)> ();
 		internal static List<(double at, MonoBehaviour owner, string method)> invokes = new List<(double, MonoBehaviour, string)> ();
