@@ -28,6 +28,7 @@ void Start () {
 		}
 		k = Random.Range (1, 4);
 		rot = Vector3.zero;
+		a = 0;
 
 	}
     
