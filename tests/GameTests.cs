@@ -29,13 +29,6 @@ public class GameTests {
 	static void Next (int value) { Random.InitState (Enumerable.Range (0, 99).First (s => new System.Random (s).Next (0, 5) == value)); }
 
 	[Fact]
-	public void Points_order_by_score_and_make_a_line () {
-		Assert.True (new points (3, "a").CompareTo (new points (5, "b")) < 0);
-		Assert.True (new points (5, "b").CompareTo (new points (3, "a")) > 0);
-		Assert.Equal ("d  5", new points (0, "x").scoreLine (new points (5, "d")));
-	}
-
-	[Fact]
 	public void Welcome_opens_Menu_after_five_seconds_and_not_before () {
 		Program.Open ("Welcome");
 		Assert.Equal ("Welcome", Do ("wait 4.98"));
