@@ -11,13 +11,13 @@ public class movePoly : MonoBehaviour {
 		if (a == 0) {
 			lower = 8;
 			upper = 30;
-			speed = Random.Range (8, 30);
+			speed = Random.Range (lower, upper);
 
 		}
 		else{
 		lower = 2;
 		upper = 9;
-		speed = Random.Range (2, 9);
+		speed = Random.Range (lower, upper);
 
 		}
 		if (speed < PlayerPrefs.GetInt ("speed")) {

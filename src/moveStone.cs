@@ -14,12 +14,12 @@ void Start () {
 		if (a == 0) {
 			lower = 15f;
 			upper = 45f;
-			speed = Random.Range (15f, 45f);
+			speed = Random.Range (lower, upper);
 		}
 		else{
 		lower = 2.5f;
 		upper = 13.5f;
-		speed = Random.Range (2.5f, 13.5f);
+		speed = Random.Range (lower, upper);
 			if(speed< PlayerPrefs.GetInt("speed"))
 			{
 				speed = PlayerPrefs.GetInt("speed")+5;
