@@ -21,7 +21,7 @@ public class roundsInst : MonoBehaviour, IPointerDownHandler {
 			clone.SetActive (false);
 		}
 	}
-	public void OnPointerDown(PointerEventData pep)
+	public void OnPointerDown(PointerEventData eventData)
     {
 		instRounds();
     }

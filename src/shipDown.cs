@@ -18,11 +18,11 @@ void FixedUpdate()
 	}
 	
 }
-	public void OnPointerDown(PointerEventData pep)
+	public void OnPointerDown(PointerEventData eventData)
 	{
 		PlayerPrefs.SetInt ("k", 2);
 	}
-	public void OnPointerUp(PointerEventData pep)
+	public void OnPointerUp(PointerEventData eventData)
 	{
 		PlayerPrefs.SetInt ("k", 0);
 		time = 0;

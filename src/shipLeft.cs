@@ -16,11 +16,11 @@ public class shipLeft : MonoBehaviour, IPointerUpHandler,IPointerDownHandler {
 			ship.transform.Translate (Vector3.left * time * speed);
 		}
     }
-	public void OnPointerDown(PointerEventData pep)
+	public void OnPointerDown(PointerEventData eventData)
 	{
 		PlayerPrefs.SetInt ("k", 4);
 	}
-	public void OnPointerUp(PointerEventData pep)
+	public void OnPointerUp(PointerEventData eventData)
 	{
 		PlayerPrefs.SetInt ("k", 0);
 		time = 0;

@@ -19,11 +19,11 @@ public class shipRight : MonoBehaviour, IPointerUpHandler,IPointerDownHandler {
         
 
     }
-	public void OnPointerDown(PointerEventData pep)
+	public void OnPointerDown(PointerEventData eventData)
 	{
 		PlayerPrefs.SetInt ("k", 3);
 	}
-	public void OnPointerUp(PointerEventData pep)
+	public void OnPointerUp(PointerEventData eventData)
 	{
 		PlayerPrefs.SetInt ("k", 0);
 		time = 0;
