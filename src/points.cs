@@ -16,10 +16,8 @@ class points : IComparable<points>
     {
         return (score.CompareTo(other.score));
     }
-    public string scoreLine(points neo)
+    public string scoreLine(points entry)
     {
-        string line = neo.datetime + "  " + neo.score;
-
-        return line;
+        return entry.datetime + "  " + entry.score;
     }
 }
