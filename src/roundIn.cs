@@ -124,7 +124,7 @@ public class roundIn : MonoBehaviour {
 	void addScores()
 	{
 		score = PlayerPrefs.GetFloat ("score", score);
-		score += (float)Random.Range (1, 11);
+		score += Random.Range (1, 11);
 		PlayerPrefs.SetFloat ("score", score);
 
 

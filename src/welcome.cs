@@ -6,8 +6,7 @@ using System.Collections;
 using UnityEngine.SceneManagement;
 public class welcome : MonoBehaviour {
 	IEnumerator Start () {
-		WaitForSeconds delay = new WaitForSeconds (5);
-		yield return delay;
+		yield return new WaitForSeconds (5);
 		SceneManager.LoadScene ("Menu");
 	}
 
