@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class quit : MonoBehaviour {
 
-    public quit()
-    {
-
-    }
     public void OnQuit()
     {
         
